@@ -101,6 +101,8 @@ public class Perform_Action : MonoBehaviour
         }
         if (Input.GetButtonUp(action_input) || releasedOnPause)
 	{
+		// A release remembered during pause is answered once.
+		releasedOnPause = false;
 		if (is_shaking)
 		{
 		    // Removes the permanent shake added when charging finished.

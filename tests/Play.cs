@@ -14,6 +14,7 @@ static class Play
     static void Fresh()
     {
         Engine.Reset();
+        Input.mousePosition = new Vector3(Camera.screenWidth / 2, Camera.screenHeight / 2, 0);
         Random.InitState(7);
         EventManager.SceneChange();
         ScreenShake.SetShake(0, true);
