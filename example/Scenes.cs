@@ -97,33 +97,36 @@ public static class Scenes
         music.AddComponent<Stay_Alive>().deathScene = "Results";
     }
 
-    static Child_Action Melee(GameObject player, string name, GameObject hitBox, int hitboxes, float speed, float cost, float charge)
+    // An action on a child of the player, with the sound source it plays on.
+    static T Holder<T>(GameObject player, string name, float cost, float charge) where T : Action, new()
     {
         GameObject holder = Make(name, 0, 0, player);
         holder.AddComponent<AudioSource>();
-        Child_Action melee = holder.AddComponent<Child_Action>();
+        T action = holder.AddComponent<T>();
+        action.action_cost = cost;
+        action.action_charge = charge;
+        return action;
+    }
+
+    static Child_Action Melee(GameObject player, string name, GameObject hitBox, int hitboxes, float speed, float cost, float charge)
+    {
+        Child_Action melee = Holder<Child_Action>(player, name, cost, charge);
         melee.a_attack = Clip("attack");
         melee.HitBoxPrefab = hitBox;
         melee.my_Object = player;
         melee.Hitboxes = hitboxes;
         melee.Launch_Speed = speed;
         melee.Launch_Time = 0.6f;
-        melee.action_cost = cost;
-        melee.action_charge = charge;
         melee.action_frame_active = 0.1f;
         return melee;
     }
 
     static Action_Dash Dash(GameObject player, string name, float force, float cost, float charge)
     {
-        GameObject holder = Make(name, 0, 0, player);
-        holder.AddComponent<AudioSource>();
-        Action_Dash dash = holder.AddComponent<Action_Dash>();
+        Action_Dash dash = Holder<Action_Dash>(player, name, cost, charge);
         dash.a_dash = Clip("dash");
         dash.my_Object = player;
         dash.dashForce = force;
-        dash.action_cost = cost;
-        dash.action_charge = charge;
         return dash;
     }
 

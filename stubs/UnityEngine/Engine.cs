@@ -33,6 +33,7 @@ namespace UnityEngine
                 toDestroy.Add(go);
             DestroyNow();
             objects.Clear();
+            Physics2D.touching.Clear();
             activeScene = "";
             sceneToLoad = null;
             fixedTime = 0f;
@@ -220,7 +221,8 @@ namespace UnityEngine
         internal static void SendToObject(GameObject go, string message, object arg)
         {
             foreach (Component c in go.components.ToArray())
-                Send(c, message, arg);
+                if (c is Behaviour && ((Behaviour)c).isActiveAndEnabled)
+                    Send(c, message, arg);
         }
 
         internal static void Destroy(Object obj)

@@ -76,7 +76,7 @@ namespace UnityEngine
 
     static class Physics2D
     {
-        static readonly HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
+        internal static readonly HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 
         internal static void Step(float dt)
         {
