@@ -168,7 +168,7 @@ public static class Scenes
     /// <summary>
     /// The player: movement, the two buttons with their still and charged actions, and health.
     /// </summary>
-    public static GameObject Player(Bar_Modifier health, Bar_Modifier mana, GameObject gameOver, bool chargeLocked, out GameObject meleeCharge, out GameObject dashCharge)
+    static GameObject Player(Bar_Modifier health, Bar_Modifier mana, GameObject gameOver, bool chargeLocked, out GameObject meleeCharge, out GameObject dashCharge)
     {
         GameObject cursor = Make("Cursor", 0, 0);
         cursor.AddComponent<Follow_Mouse>();
@@ -214,7 +214,7 @@ public static class Scenes
     /// <summary>
     /// The shape prefab the spawners copy: body, launch, behaviour and a child that shows it.
     /// </summary>
-    public static GameObject Shape()
+    static GameObject Shape()
     {
         GameObject shape = Engine.Prefab(new GameObject("Shape"));
         shape.AddComponent<Rigidbody2D>();

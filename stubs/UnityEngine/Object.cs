@@ -200,21 +200,9 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        bool isEnabled = true;
+        public bool enabled = true;
 
-        public bool enabled
-        {
-            get { return isEnabled; }
-            set
-            {
-                bool was = isActiveAndEnabled;
-                isEnabled = value;
-                if (!was && isActiveAndEnabled && awoken)
-                    Engine.Send(this, "OnEnable");
-            }
-        }
-
-        public bool isActiveAndEnabled { get { return isEnabled && !destroyed && gameObject.activeInHierarchy; } }
+        public bool isActiveAndEnabled { get { return enabled && !destroyed && gameObject.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
