@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.IO;
 using System.Reflection;
 using System.Text;
 using UnityEngine;
@@ -15,6 +16,7 @@ public static class Program
     public static void Main(string[] args)
     {
         UnityEngine.Random.InitState(1);
+        PlayerPrefs.file = Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt");
         Engine.sceneBuilder = Scenes.Build;
         Engine.Load(args.Length > 0 ? args[0] : "Menu");
         string scene = SceneManager.GetActiveScene().name;

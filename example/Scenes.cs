@@ -308,12 +308,29 @@ public static class Scenes
         FogOut fade = Fade("None");
         string[] portals = { "Game", "Tutorial", "Quit" };
         for (int i = 0; i < portals.Length; i++)
+            Portal(portals[i], -10 + 10 * i, -10, fade);
+        Walls();
+    }
+
+    // Touching it hands the scene to the fade.
+    static void Portal(string scene, float x, float y, FogOut fade)
+    {
+        GameObject portal = Make(scene + "Portal", x, y);
+        portal.AddComponent<Collider2D>().radius = 1.5f;
+        Scene_onCollide onCollide = portal.AddComponent<Scene_onCollide>();
+        onCollide.Scene = scene;
+        onCollide.fogOut = fade;
+    }
+
+    // The sides of the play area, about the camera's view: circles so large that their edges are
+    // flat across it, solid and with no body, so what meets them bounces off.
+    static void Walls()
+    {
+        for (int i = 0; i < 4; i++)
         {
-            GameObject portal = Make(portals[i] + "Portal", -10 + 10 * i, -10);
-            portal.AddComponent<Collider2D>().radius = 1.5f;
-            Scene_onCollide onCollide = portal.AddComponent<Scene_onCollide>();
-            onCollide.Scene = portals[i];
-            onCollide.fogOut = fade;
+            float side = i % 2 == 0 ? -1 : 1;
+            GameObject wall = Make("Wall", i < 2 ? side * 1030 : 0, i < 2 ? 0 : side * 1020);
+            wall.AddComponent<Collider2D>().radius = 1000;
         }
     }
 
@@ -374,6 +391,7 @@ public static class Scenes
         pause.AddComponent<Pause>().PauseMenu = menu;
         menu.SetActive(false);
         confirm.SetActive(false);
+        Walls();
     }
 
     static WaveGame Game(GameObject holder)
@@ -386,6 +404,7 @@ public static class Scenes
         game.currentText = Label("WaveLabel", "WAVE", -10, 18).gameObject;
         game.centralWall = Make("CentralWall", 0, 0).AddComponent<Rotate>();
         game.centralWall.speed = 20;
+        game.centralWall.gameObject.AddComponent<Collider2D>();
         game.textFurthest = Label("Best", "", 10, 16);
         game.textCurrent = Label("Current", "", -10, 16);
         game.waveNumber = Label("WaveNumber", "", 0, 2, Make("WaveBanner", 0, 2));
@@ -443,5 +462,9 @@ public static class Scenes
         setter.T_tens = UiText("Tens", "");
         setter.T_overload = UiText("Overloads", "");
         setter.highscore = Label("Highscore", "NEW RECORD!", 0, 8).gameObject;
+
+        GameObject player = Player(null, null, null, false, out GameObject meleeCharge, out GameObject dashCharge);
+        Common(player);
+        Portal("Menu", 0, -10, Fade("None"));
     }
 }

@@ -106,6 +106,21 @@ public class ShapeTests
     }
 
     [Fact]
+    public void AShapeThatMeetsAWallTurnsBackWithTheBounceSound()
+    {
+        Game();
+        Enemy_Behavior shape = Play.Shape(Square.Square, 3, 26, 0);
+        shape.Speed = 5;
+        Engine.Run(1.1f);
+        Rigidbody2D body = shape.GetComponent<Rigidbody2D>();
+        body.velocity = new Vector2(5, 0);
+        Engine.Run(1);
+        Assert.True(body.velocity.x < -4.9f);
+        Assert.True(shape.transform.position.x < 29.4f);
+        Assert.Equal("bounce", shape.GetComponent<AudioSource>().clip.name);
+    }
+
+    [Fact]
     public void TenClearsMinusTenUnclearsAndZeroBecomesAStillZero()
     {
         Game();

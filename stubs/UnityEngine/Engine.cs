@@ -3,6 +3,8 @@
 // scripts read.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 
@@ -401,26 +403,60 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Kept in memory for the run.
+    /// Kept in memory for the run, and in a plain file of key=value lines when the host names one.
     /// </summary>
     public static class PlayerPrefs
     {
         static readonly Dictionary<string, int> ints = new Dictionary<string, int>();
+        static bool loaded;
+
+        /// <summary>
+        /// The host's part: the file, read on first use and written on each change.
+        /// </summary>
+        public static string file;
 
         public static int GetInt(string key, int defaultValue)
         {
+            Load();
             int value;
             return ints.TryGetValue(key, out value) ? value : defaultValue;
         }
 
         public static void SetInt(string key, int value)
         {
+            Load();
             ints[key] = value;
+            Save();
         }
 
         public static void DeleteAll()
         {
+            loaded = true;
             ints.Clear();
+            Save();
+        }
+
+        static void Load()
+        {
+            if (loaded || file == null)
+                return;
+            loaded = true;
+            if (File.Exists(file))
+                foreach (string line in File.ReadAllLines(file))
+                {
+                    string[] part = line.Split('=');
+                    ints[part[0]] = int.Parse(part[1], CultureInfo.InvariantCulture);
+                }
+        }
+
+        static void Save()
+        {
+            if (file == null)
+                return;
+            List<string> lines = new List<string>();
+            foreach (KeyValuePair<string, int> pair in ints)
+                lines.Add(pair.Key + "=" + pair.Value.ToString(CultureInfo.InvariantCulture));
+            File.WriteAllLines(file, lines);
         }
     }
 

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine, written for this project: bodies that move by their velocity and
-// colliders that report when they begin and stop overlapping. There is no bounce or other response.
+// colliders that report when they begin and stop overlapping. Solid colliders that begin to touch
+// bounce off each other; there is no other response.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -47,6 +48,15 @@ namespace UnityEngine
                 return;
             velocity = (velocity + pushed / mass * dt) * (1f / (1f + drag * dt));
             transform.position += (Vector3)(velocity * dt);
+        }
+
+        // Turns back the part of the velocity that runs toward what it meets, with no loss of speed.
+        internal void Bounce(Vector2 toward)
+        {
+            toward.Normalize();
+            float along = velocity.x * toward.x + velocity.y * toward.y;
+            if (!sleeping && along > 0f)
+                velocity -= toward * (2f * along);
         }
     }
 
@@ -115,6 +125,8 @@ namespace UnityEngine
                 }
                 else
                 {
+                    Bounce(a, b);
+                    Bounce(b, a);
                     Engine.SendToObject(a.gameObject, "OnCollisionEnter2D", new Collision2D { gameObject = b.gameObject });
                     Engine.SendToObject(b.gameObject, "OnCollisionEnter2D", new Collision2D { gameObject = a.gameObject });
                 }
@@ -131,6 +143,13 @@ namespace UnityEngine
                     Engine.SendToObject(b.gameObject, "OnTriggerExit2D", a);
                 }
             }
+        }
+
+        static void Bounce(Collider2D self, Collider2D other)
+        {
+            Rigidbody2D body = self.GetComponent<Rigidbody2D>();
+            if (body)
+                body.Bounce(other.transform.position - self.transform.position);
         }
     }
 }
