@@ -431,7 +431,6 @@ namespace UnityEngine
 
         public static void DeleteAll()
         {
-            loaded = true;
             ints.Clear();
             Save();
         }
