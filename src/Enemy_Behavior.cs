@@ -468,8 +468,9 @@ public class Enemy_Behavior : MonoBehaviour
     private void OnDestroy() {
         //check the enemy value count
         controller.testValues();
-        //decrement the enemy count
-        controller.alterEnemyCount(-1);
+        //decrement the enemy count, unless becoming a ZERO already did
+        if (myShape != enemyShape.ZERO)
+            controller.alterEnemyCount(-1);
     }
 
 }

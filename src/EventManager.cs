@@ -93,7 +93,7 @@ public static class EventManager
         if (strToCompare == other.name)
         {
             //Catch currently has a time window
-            if (Time.realtimeSinceStartup > other.birthTime + Time.deltaTime && other.state != myEventStates.immortal)
+            if (Time.realtimeSinceStartup > other.birthTime + Time.unscaledDeltaTime && other.state != myEventStates.immortal)
                 return false;
             // Shared static state: searches are not reentrant.
             lastFound = other;

@@ -58,7 +58,7 @@ public class WaveGame : WaveParent
 	    oldNumColor = waveNumber.color;
 	    oldTextColor = waveText.color;
 	    oldText = waveText.text;
-        textCurrent.text = waveNumber.ToString();
+        textCurrent.text = waveNumber.text;
         textFurthest.text = FurthestWave.ToString();
         RecordData.waveCur = 1;
 	    // Starting past the end of the list reuses the last wave and adds a speed and spawn-rate
@@ -150,8 +150,8 @@ public class WaveGame : WaveParent
 		    finalWave = waveList.Count - 1;
 			// The boost grows by one step per wave beyond the last listed one and is applied on
 			// top of the freshly copied values.
-			eController.enemySpeed += finalSpeedBoost * (waveCur - finalWave);
-			eController.spawnRate_seconds -= finalSpawnBoost * (waveCur - finalWave);
+			eController.enemySpeed += finalSpeedBoost * (waveCur - 1 - finalWave);
+			eController.spawnRate_seconds -= finalSpawnBoost * (waveCur - 1 - finalWave);
 	    }
 		waveNumber.color = numColor;
         waveNumber.text = waveCur.ToString();

@@ -41,6 +41,11 @@ public class EventTests
         Assert.True(EventManager.Pass("late"));
         Engine.Frame();
         Assert.False(EventManager.Pass("late"));
+
+        Time.timeScale = 0;
+        EventManager.Throw("paused");
+        Engine.Frame();
+        Assert.True(EventManager.Catch("paused"));
     }
 
     [Fact]

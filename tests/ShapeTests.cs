@@ -205,6 +205,15 @@ public class ShapeTests
             Assert.InRange(shape.Value, 2, 5);
             Assert.Contains(areas, area => Vector3.Distance(at, area.transform.position) <= 4);
         }
+
+        // A ZERO leaves the count once: a shape takes its place, and its removal frees none.
+        Play.Named("Player").transform.position = new Vector3(500, 500, 0);
+        spawned[0].shape.setValue(0);
+        Engine.Run(8);
+        Assert.Equal(5, Play.All<Enemy_Behavior>().Count);
+        Object.Destroy(spawned[0].shape.gameObject);
+        Engine.Run(8);
+        Assert.Equal(4, Play.All<Enemy_Behavior>().Count);
     }
 
     [Fact]

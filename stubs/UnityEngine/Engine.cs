@@ -42,6 +42,7 @@ namespace UnityEngine
             Time.deltaTime = 0f;
             Time.timeScale = 1f;
             Time.realtimeSinceStartup = 0f;
+            Time.unscaledDeltaTime = 0f;
             Input.Clear();
             PlayerPrefs.DeleteAll();
             Application.quitRequested = false;
@@ -117,6 +118,7 @@ namespace UnityEngine
         {
             Input.NextFrame();
             Time.realtimeSinceStartup += seconds;
+            Time.unscaledDeltaTime = seconds;
             fixedTime += seconds * Time.timeScale;
             while (fixedTime >= fixedStep - 1e-5f)
             {
@@ -329,6 +331,7 @@ namespace UnityEngine
     {
         public static float deltaTime { get; internal set; }
         public static float timeScale { get; set; } = 1f;
+        public static float unscaledDeltaTime { get; internal set; }
         public static float realtimeSinceStartup { get; internal set; }
     }
 
