@@ -55,7 +55,7 @@ public class Child_Action : Action
 				// Hitboxes are spaced 2 units apart starting 2 units out. Three hitboxes sit at 2,
 				// 4 and 6.
 				HitBoxPrefab.transform.position = 2 * (i + 1) * Launch_Direction + my_Object.GetComponent<Transform>().position;	
-				GameObject hitBox = (GameObject) Instantiate(HitBoxPrefab);
+				GameObject hitBox = Instantiate(HitBoxPrefab);
 				hitBox.transform.parent = my_Object.transform;
 			}
 		}

@@ -145,7 +145,7 @@ public class Enemy_Spawner : MonoBehaviour
 		    myPos.x += spawnDir.x;
 		    myPos.y += spawnDir.y;
 		    EnemyPrefab.transform.position = myPos;
-		    GameObject Enemy = (GameObject) Instantiate(EnemyPrefab);
+		    Instantiate(EnemyPrefab);
 		    // The count is raised only when an enemy is really created, so a blocked or refused
 		    // spawn does not count.
 		    controller.alterEnemyCount(1);

@@ -20,13 +20,13 @@ public class Fractal_Movement : MonoBehaviour
     // Start is called before the first frame update
     private void Start()
     {
-	    Component[] Actions = GetComponents<Perform_Action>();
+	    Perform_Action[] Actions = GetComponents<Perform_Action>();
 		my_status = gameObject.GetComponent<Fractal_States>();
 	    my_rigidbody = gameObject.GetComponent<Rigidbody2D>();
 	    // Relies on the component order: the first Perform_Action is melee and the second is the
 	    // ranged or dash action.
-	    Melee = (Perform_Action) Actions[0];
-	    Range = (Perform_Action) Actions[1];
+	    Melee = Actions[0];
+	    Range = Actions[1];
     }
 
     // Update is called once per frame

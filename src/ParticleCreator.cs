@@ -31,9 +31,9 @@ public class ParticleCreator : MonoBehaviour {
 
 
         ParticleSystem.Burst burstEmission = new ParticleSystem.Burst();
-        // Same min and max gives an exact count; counts above 32767 wrap when cast to short.
-        burstEmission.maxCount = (short)settings.count;
-        burstEmission.minCount = (short)settings.count;
+        // Same min and max gives an exact count.
+        burstEmission.maxCount = settings.count;
+        burstEmission.minCount = settings.count;
         ParticleSystem.Burst[] bursts = { burstEmission };
 
         particleBurst_Prefab.GetComponent<ParticleSystem>().emission.SetBursts(bursts);
