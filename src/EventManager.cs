@@ -24,22 +24,19 @@ public static class EventManager
     //events that die at the end of the turn
     public static void Throw(string toThrow)
     {
-        EventManager.myEvent newMyEvent = new myEvent(toThrow, false, true);
-        allEvents.Add(newMyEvent);
+        allEvents.Add(new myEvent(toThrow, false, true));
     }
     /// <summary>
     /// Immortal: ignores the time window and survives aging until caught twice.
     /// </summary>
     public static void HardThrow(string toThrow)
     {
-        EventManager.myEvent newMyEvent = new myEvent(toThrow, true, true);
-        allEvents.Add(newMyEvent);
+        allEvents.Add(new myEvent(toThrow, true, true));
     }
     //events won't be cleared on scene load
     public static void GodThrow(string toThrow)
     {
-        EventManager.myEvent newMyEvent = new myEvent(toThrow, true, false);
-        allEvents.Add(newMyEvent);
+        allEvents.Add(new myEvent(toThrow, true, false));
     }
     /// <summary>
     /// Checks without consuming; duplicates with the same name are all matched by the first found.

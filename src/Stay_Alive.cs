@@ -19,7 +19,7 @@ public class Stay_Alive : MonoBehaviour {
         else
         {
             // Name is registered before marking the object persistent.
-            Objects.Add(new System.String(gameObject.name.ToCharArray()));
+            Objects.Add(gameObject.name);
             DontDestroyOnLoad(this);
         }
     }
